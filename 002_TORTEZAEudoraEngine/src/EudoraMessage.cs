@@ -1,0 +1,11 @@
+using ChilkatDotNet2;
+
+namespace TORTEZA.EudoraEngine
+{
+    /// <summary>
+    /// Empty message type with no members; the shown code never creates it.
+    /// </summary>
+    internal class EudoraMessage
+    {
+    }
+}
