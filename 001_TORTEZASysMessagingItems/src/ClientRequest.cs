@@ -1,4 +1,4 @@
-using Logger;
+using TORTEZA.Logger;
 
 
 namespace TORTEZA.SysMessagingItems

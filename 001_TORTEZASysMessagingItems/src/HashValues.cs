@@ -1,5 +1,5 @@
 using System;
-using Logger;
+using TORTEZA.Logger;
 
 
 namespace TORTEZA.SysMessagingItems

@@ -1,13 +1,12 @@
 using System;
 using System.IO;
 using TORTEZA.Reader;
-using TORTEZA.Reader2;
+using TORTEZA.Reader.Reader2;
 using log4net;
 using TORTEZA.MailExaminerCommon;
-using TORTEZA.MboxHelper;
-using TORTEZA.Messaging;
+using TORTEZA.MessagingHelper;
 using TORTEZA.SysMessagingItems;
-using TORTEZA.SysReader2Helper;
+using TORTEZA.SysMessagingItems.SysReader2Helper;
 
 namespace TORTEZA.EudoraEngine
 {

@@ -1,5 +1,3 @@
-using ChilkatDotNet2;
-
 namespace TORTEZA.EudoraEngine
 {
     /// <summary>

@@ -3,7 +3,6 @@ using System;
 using TORTEZA.MailExaminerCommon;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.MessagingHelper;
-using TORTEZA.MboxHelper;
 
 
 namespace TORTEZA.EudoraEngine

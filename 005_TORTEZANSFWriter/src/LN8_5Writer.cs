@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO;
 using System.Reflection;
-using sysLotusNotesWriter.BaseEF;
 using TORTEZA.SysMessagingItems;
 using System.Collections;
-using EntityEditor.SysTrace;
 using TORTEZA.Logger;
 using Domino;
 using TORTEZA.Constants;
-using Sysconvert;
 using System.ComponentModel;
 using System.Threading;
 using TORTEZA.MailExaminerCommon;
@@ -521,7 +518,7 @@ namespace TORTEZA.NSFWriter
                                         folderPath = "Sent Mail";
                                     if (folderPath.ToUpper() == "DRAFTS")
                                         folderPath = "Drafts Mail";
-                                    string[] path = folderPath.Split(Path.DirectorySeparatorChar);
+                                    string[] path = folderPath.Split('\\');
 
                                     foreach (var folder in path)
                                     {
@@ -534,11 +531,11 @@ namespace TORTEZA.NSFWriter
                                         if (bytefld.Length > 64)
                                         {
                                             string f1 = Encoding.UTF8.GetString(bytefld, 0, 62);
-                                            trimmedPath = trimmedPath + Path.DirectorySeparatorChar + f1;
+                                            trimmedPath = trimmedPath + '\\' + f1;
                                         }
                                         else
                                         {
-                                            trimmedPath = trimmedPath + Path.DirectorySeparatorChar + folder;
+                                            trimmedPath = trimmedPath + '\\' + folder;
                                         }
                                     }
 
@@ -719,7 +716,7 @@ namespace TORTEZA.NSFWriter
                                 f_Folder = "Sent Mail";
                             if (f_Folder.ToUpper() == "DRAFTS")
                                 f_Folder = "Drafts Mail";
-                            string[] path1 = f_Folder.Split(Path.DirectorySeparatorChar);
+                            string[] path1 = f_Folder.Split('\\');
 
                             foreach (var folder in path1)
                             {
@@ -727,11 +724,11 @@ namespace TORTEZA.NSFWriter
                                 if (bytefld.Length > 64)
                                 {
                                     string f1 = Encoding.UTF8.GetString(bytefld, 0, 62);
-                                    trimmedPath = trimmedPath + Path.DirectorySeparatorChar + f1;
+                                    trimmedPath = trimmedPath + '\\' + f1;
                                 }
                                 else
                                 {
-                                    trimmedPath = trimmedPath + Path.DirectorySeparatorChar + folder;
+                                    trimmedPath = trimmedPath + '\\' + folder;
                                 }
                             }
 
@@ -849,7 +846,7 @@ namespace TORTEZA.NSFWriter
                                         FolderName = "Sent Mail";
                                     if (FolderName.ToUpper() == "DRAFTS")
                                         FolderName = "Drafts Mail";
-                                    string[] path = FolderName.Split(Path.DirectorySeparatorChar);
+                                    string[] path = FolderName.Split('\\');
 
                                     foreach (var folder in path)
                                     {
@@ -857,11 +854,11 @@ namespace TORTEZA.NSFWriter
                                         if (bytefld.Length > 64)
                                         {
                                             string f1 = Encoding.UTF8.GetString(bytefld, 0, 62);
-                                            strFolder = strFolder + Path.DirectorySeparatorChar + f1;
+                                            strFolder = strFolder + '\\' + f1;
                                         }
                                         else
                                         {
-                                            strFolder = strFolder + Path.DirectorySeparatorChar + folder;
+                                            strFolder = strFolder + '\\' + folder;
                                         }
                                     }
 
@@ -1195,8 +1192,8 @@ namespace TORTEZA.NSFWriter
                     {
                         // The template name comes from the Notes environment variable, and the
                         // copy gets the shared title and size settings.
-                        v_strMailTemplate = this.m_LotusNotesSession.GetEnvironmentString(CommonMessageLiterals.MailTemplate, true);
-                        v_objMailTemplate = this.m_LotusNotesSession.GetDatabase("", v_strMailTemplate.Trim(), false);
+                        v_strMailTemplate = m_LotusNotesSession.GetEnvironmentString(CommonMessageLiterals.MailTemplate, true);
+                        v_objMailTemplate = m_LotusNotesSession.GetDatabase("", v_strMailTemplate.Trim(), false);
                         v_objNotesDocument = v_objMailTemplate.CreateCopy("", m_DestionationPath, CommonMessageLiterals.Size);
                         v_objNotesDocument.Title = CommonMessageLiterals.NSFTittle;
                         v_objMailTemplate = v_objNotesDocument;
@@ -1229,8 +1226,8 @@ namespace TORTEZA.NSFWriter
 
                             this.m_DestionationPath = m_tempName;
                             
-                            v_strMailTemplate = this.m_LotusNotesSession.GetEnvironmentString(CommonMessageLiterals.MailTemplate, true);
-                            v_objMailTemplate = this.m_LotusNotesSession.GetDatabase("", v_strMailTemplate.Trim(), false);
+                            v_strMailTemplate = m_LotusNotesSession.GetEnvironmentString(CommonMessageLiterals.MailTemplate, true);
+                            v_objMailTemplate = m_LotusNotesSession.GetDatabase("", v_strMailTemplate.Trim(), false);
                             v_objNotesDocument = v_objMailTemplate.CreateCopy("", m_DestionationPath, CommonMessageLiterals.Size);
                             v_objNotesDocument.Title = CommonMessageLiterals.NSFTittle;
                             v_objMailTemplate = v_objNotesDocument;
@@ -1242,7 +1239,7 @@ namespace TORTEZA.NSFWriter
                         }
                         else
                         {
-                            v_objMailTemplate = this.m_LotusNotesSession.GetDatabase("", m_DestionationPath, false);
+                            v_objMailTemplate = m_LotusNotesSession.GetDatabase("", m_DestionationPath, false);
                             m_MailNotesDatabase = v_objMailTemplate;
                             if (m_LNWriter!=null)
                             m_LNWriter.DataBaseClose();
@@ -1325,8 +1322,8 @@ namespace TORTEZA.NSFWriter
 
                         this.m_DestionationPath = m_tempName;
 
-                        v_strMailTemplate = this.m_LotusNotesSession.GetEnvironmentString(CommonMessageLiterals.MailTemplate, true);
-                        v_objMailTemplate = this.m_LotusNotesSession.GetDatabase("", v_strMailTemplate.Trim(), false);
+                        v_strMailTemplate = m_LotusNotesSession.GetEnvironmentString(CommonMessageLiterals.MailTemplate, true);
+                        v_objMailTemplate = m_LotusNotesSession.GetDatabase("", v_strMailTemplate.Trim(), false);
                         v_objNotesDocument = v_objMailTemplate.CreateCopy("", m_DestionationPath, CommonMessageLiterals.Size);
                         v_objNotesDocument.Title = CommonMessageLiterals.NSFTittle;
                         v_objMailTemplate = v_objNotesDocument;
@@ -1339,7 +1336,7 @@ namespace TORTEZA.NSFWriter
                     {
                         if (File.Exists(m_DestionationPath))
                         {
-                            v_objMailTemplate = this.m_LotusNotesSession.GetDatabase("", m_DestionationPath, false);
+                            v_objMailTemplate = m_LotusNotesSession.GetDatabase("", m_DestionationPath, false);
                             if (m_LNWriter != null)
                                 m_LNWriter.DataBaseClose();
                             m_LNWriter = (PrinoVexLNWriterLib.LotusNotesWriter)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("42589309-28AE-42AC-8737-AE0492925000")));
@@ -1347,8 +1344,8 @@ namespace TORTEZA.NSFWriter
                         }
                         else
                         {
-                            v_strMailTemplate = this.m_LotusNotesSession.GetEnvironmentString(CommonMessageLiterals.MailTemplate, true);
-                            v_objMailTemplate = this.m_LotusNotesSession.GetDatabase("", v_strMailTemplate.Trim(), false);
+                            v_strMailTemplate = m_LotusNotesSession.GetEnvironmentString(CommonMessageLiterals.MailTemplate, true);
+                            v_objMailTemplate = m_LotusNotesSession.GetDatabase("", v_strMailTemplate.Trim(), false);
                             v_objNotesDocument = v_objMailTemplate.CreateCopy("", m_DestionationPath, CommonMessageLiterals.Size);
                             v_objNotesDocument.Title = CommonMessageLiterals.NSFTittle;
                             v_objMailTemplate = v_objNotesDocument;
@@ -1415,9 +1412,9 @@ namespace TORTEZA.NSFWriter
 
                     if (!File.Exists(ServerName))
                     {
-                        v_strMailTemplate = this.m_LotusNotesSession.GetEnvironmentString(CommonMessageLiterals.MailTemplate,true);
+                        v_strMailTemplate = m_LotusNotesSession.GetEnvironmentString(CommonMessageLiterals.MailTemplate,true);
                         v_strNamesTemplate = "pernames.ntf";
-                        v_DominoObj = this.m_LotusNotesSession.GetDatabase("", v_strNamesTemplate, false);
+                        v_DominoObj = m_LotusNotesSession.GetDatabase("", v_strNamesTemplate, false);
                         v_objNotesDocument = v_DominoObj.CreateCopy("", ServerName, CommonMessageLiterals.Size);
                         v_objNotesDocument.Title = CommonMessageLiterals.NSFNamesTittle;
                         v_DominoObj = v_objNotesDocument;
@@ -1425,7 +1422,7 @@ namespace TORTEZA.NSFWriter
                     }
                     else
                     {
-                        v_DominoObj = this.m_LotusNotesSession.GetDatabase("", ServerName, false);
+                        v_DominoObj = m_LotusNotesSession.GetDatabase("", ServerName, false);
 
                     }
 
@@ -1491,8 +1488,8 @@ namespace TORTEZA.NSFWriter
                     if (!File.Exists(FileName))
                     {
                         v_strJournalTemplate = "notebook8.ntf";
-                        v_strMailTemplate = this.m_LotusNotesSession.GetEnvironmentString(CommonMessageLiterals.JournalTemplate,true);
-                        v_objMailTemplate = this.m_LotusNotesSession.GetDatabase("",v_strJournalTemplate, false);
+                        v_strMailTemplate = m_LotusNotesSession.GetEnvironmentString(CommonMessageLiterals.JournalTemplate,true);
+                        v_objMailTemplate = m_LotusNotesSession.GetDatabase("",v_strJournalTemplate, false);
                         v_objNotesDocument = v_objMailTemplate.CreateCopy("", FileName, CommonMessageLiterals.Size);
                         v_objNotesDocument.Title = CommonMessageLiterals.NSFJournalTittle;
                         v_objMailTemplate = v_objNotesDocument;
@@ -1500,7 +1497,7 @@ namespace TORTEZA.NSFWriter
                     }
                     else
                     {
-                        v_objMailTemplate = this.m_LotusNotesSession.GetDatabase("", FileName, false);
+                        v_objMailTemplate = m_LotusNotesSession.GetDatabase("", FileName, false);
 
                     }
 
@@ -2439,10 +2436,11 @@ namespace TORTEZA.NSFWriter
 
                 // The document and last attachment objects are released after filing. Only the
                 // last embedded object is held, since eo_attch is overwritten on each loop.
-                Marshal.ReleaseComObject(MailDoc);
-                if (eo_attch != null)
+                if (Marshal.IsComObject(MailDoc))
+                    Marshal.ReleaseComObject(MailDoc);
+                if (eo_attch != null && Marshal.IsComObject(eo_attch))
                     Marshal.ReleaseComObject(eo_attch);
-                if (richTextItem_attch != null)
+                if (richTextItem_attch != null && Marshal.IsComObject(richTextItem_attch))
                     Marshal.ReleaseComObject(richTextItem_attch);
 
             }
@@ -2586,10 +2584,11 @@ namespace TORTEZA.NSFWriter
                    
                 }
                 
-                Marshal.ReleaseComObject(CalDoc);
-                if (eo_attch != null)
+                if (Marshal.IsComObject(CalDoc))
+                    Marshal.ReleaseComObject(CalDoc);
+                if (eo_attch != null && Marshal.IsComObject(eo_attch))
                     Marshal.ReleaseComObject(eo_attch);
-                if (richTextItem_attch != null)
+                if (richTextItem_attch != null && Marshal.IsComObject(richTextItem_attch))
                     Marshal.ReleaseComObject(richTextItem_attch);
 
             }

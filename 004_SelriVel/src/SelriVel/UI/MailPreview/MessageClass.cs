@@ -6,7 +6,7 @@ using System.IO;
 using Microsoft.Win32;
 using System.Drawing;
 using System.Drawing.Imaging;
-using Logger;
+using TORTEZA.Logger;
 
 namespace SelriVel.UI.MailPreview
 {

@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using TORTEZA.NSFWriter;
+using TORTEZA.SysMessagingItems;
+using TORTEZA.Writer;
+using TORTEZA.Writer.SysWriterCommon;
+using Xunit;
+
+namespace Tests
+{
+    public class NSFWriterTests
+    {
+        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "nsf-" + Guid.NewGuid());
+        private readonly List<ItemInfo> m_succeeded = new List<ItemInfo>();
+        private readonly List<ItemInfo> m_failed = new List<ItemInfo>();
+        private readonly List<ExportFileInfo> m_renamed = new List<ExportFileInfo>();
+
+        public NSFWriterTests()
+        {
+            Directory.CreateDirectory(m_dir);
+        }
+
+        private string nsf(string name)
+        {
+            return Path.Combine(m_dir, name);
+        }
+
+        private TORTEZA.NSFWriter.NSFWriter createWriter(string name, Mode mode, long sizeLimit = 0)
+        {
+            TORTEZA.NSFWriter.NSFWriter writer = new NSFWriterFactoryClass().CreateInstance(new CreateWriterParams { p_strPath = nsf(name), objMode = mode, SizeLimit = sizeLimit });
+            writer.OnExportSuccess += m_succeeded.Add;
+            writer.OnExportFailure += m_failed.Add;
+            writer.OnLongPathToExport += m_renamed.Add;
+            return writer;
+        }
+
+        private static Folder folder(string path)
+        {
+            return new Folder { m_folderPath = path, m_objFolderID = new FolderID { m_objMailboxId = new MailboxID { m_strReaderID = "reader-1" } } };
+        }
+
+        private static CreateParams item(GenericMessageItem messageItem)
+        {
+            return new CreateParams { objGenericMsgItem = messageItem };
+        }
+
+        private static TaskItem task(string subject)
+        {
+            return new TaskItem { m_objIPMClassType = IPMClassType.IPM_Task, Subject = subject, Body = "before Friday" };
+        }
+
+        [Fact]
+        public void WritesMailAppointmentTaskContactGroupAndJournal()
+        {
+            TORTEZA.NSFWriter.NSFWriter writer = createWriter("Box.nsf", Mode.Create);
+            Folder inbox = folder("\\Inbox");
+            Mail mail = new Mail
+            {
+                m_objIPMClassType = IPMClassType.IPM_Note, Subject = "Quarterly report", To = "ann@example.com;bob@example.com",
+                SenderEmailAddress = "eve@example.com", Body = "Figures attached.", m_strFolderPath = "\\Inbox",
+                m_objMail_ID = new MailID { m_objFolderID = inbox.m_objFolderID }
+            };
+            mail.Attachments.Add(new Attachment { FileName = "figures.txt", AsArray = Encoding.ASCII.GetBytes("revenue 42") });
+            AppointmentItem appointment = new AppointmentItem
+            {
+                m_objIPMClassType = IPMClassType.IPM_Appointment, Subject = "Standup", Start = new DateTime(2026, 12, 14, 9, 0, 0), End = new DateTime(2026, 12, 14, 9, 15, 0),
+                RecurrenceObject = new Recurrence { RecurrencePattern = RecType.Weekly, WeeklyRecurrence = new WeeklyRecurrencePart { Occurrence = 10, Interval = 1, WeekDays = new[] { "1", "3" } } }
+            };
+            ContactItem contact = new ContactItem { m_objIPMClassType = IPMClassType.IPM_Contact, Subject = "Ada Lovelace", FirstName = "Ada", LastName = "Lovelace" };
+            DistListItem group = new DistListItem { m_objIPMClassType = IPMClassType.IPM_DistList, Subject = "Team", DLName = "Team" };
+            group.m_objCustomPropertiesHash["DisplayName"] = "The Team";
+            JournalItem journal = new JournalItem { m_objIPMClassType = IPMClassType.IPM_Journal, Subject = "Diary", Body = "Wrote the tests." };
+
+            Assert.True(writer.AddFolder(inbox));
+            Assert.True(writer.AddFolderItems(inbox, new GenericMessageItem[] { mail }));
+            Assert.True(writer.AddItem(folder("\\Calendar"), item(appointment)));
+            Assert.True(writer.AddItem(folder("\\Tasks"), item(task("Pay invoices"))));
+            Assert.True(writer.AddItem(folder("\\Contacts"), item(contact)));
+            Assert.True(writer.AddItem(folder("\\Contacts"), item(group)));
+            Assert.True(writer.AddItem(folder("\\Journal"), item(journal)));
+            writer.Release();
+
+            Assert.Empty(m_failed);
+            Assert.Equal(new[] { "Quarterly report", "Standup", "Pay invoices", "Ada Lovelace", "Team", "Diary" }, m_succeeded.ConvertAll(i => i.Subject));
+            string mailDatabase = File.ReadAllText(nsf("Box.nsf"));
+            Assert.Contains("  Subject: Quarterly report", mailDatabase);
+            Assert.Contains("  SendTo: ann@example.com; bob@example.com", mailDatabase);
+            Assert.Contains("[figures.txt: revenue 42]", mailDatabase);
+            Assert.Contains("Document put in folder: Inbox", mailDatabase);
+            Assert.Contains("  RepeatUnit: W", mailDatabase);
+            Assert.Contains("  RepeatAdjust: 1; 3", mailDatabase);
+            Assert.Contains("  Subject: Pay invoices", mailDatabase);
+            string names = File.ReadAllText(nsf("Box_Names.nsf"));
+            Assert.Contains("  FirstName: Ada", names);
+            Assert.Contains("  ListName: Team", names);
+            Assert.Contains("  Subject: Diary", File.ReadAllText(nsf("Box_Journal.nsf")));
+        }
+
+        [Fact]
+        public void GroupWithoutDisplayNameFailsAndNullPathThrows()
+        {
+            TORTEZA.NSFWriter.NSFWriter writer = createWriter("Box.nsf", Mode.Create);
+
+            Assert.False(writer.AddItem(folder("\\Contacts"), item(new DistListItem { m_objIPMClassType = IPMClassType.IPM_DistList, Subject = "Nameless", DLName = "Nameless" })));
+            Assert.Equal("Nameless", Assert.Single(m_failed).Subject);
+            Assert.Empty(m_succeeded);
+
+            NSFWriterException error = Assert.Throws<NSFWriterException>(() => new NSFWriterFactoryClass().CreateInstance(new CreateWriterParams { p_strPath = null }));
+            Assert.Equal(("Path is Null", 2), (error.WriterMessage, error.ErrorCode));
+        }
+
+        [Fact]
+        public void CreateStartsANewFileAppendReopensAndAFullFileOverflows()
+        {
+            createWriter("Box.nsf", Mode.Create).AddFolder(folder("\\First"));
+            createWriter("Box.nsf", Mode.Create).AddFolder(folder("\\Second"));
+            createWriter("Box.nsf", Mode.Append).AddFolder(folder("\\Third"));
+
+            Assert.Contains("Folder: First", File.ReadAllText(nsf("Box.nsf")));
+            Assert.DoesNotContain("Second", File.ReadAllText(nsf("Box.nsf")));
+            Assert.Contains("Folder: Second", File.ReadAllText(nsf("Box(1).nsf")));
+            Assert.Contains("Folder: Third", File.ReadAllText(nsf("Box.nsf")));
+
+            TORTEZA.NSFWriter.NSFWriter limited = createWriter("Small.nsf", Mode.Create, 100);
+            limited.AddItem(folder("\\Tasks"), item(task("First task")));
+            limited.AddItem(folder("\\Tasks"), item(task("Second task")));
+
+            Assert.Contains("Subject: First task", File.ReadAllText(nsf("Small.nsf")));
+            Assert.DoesNotContain("Second task", File.ReadAllText(nsf("Small.nsf")));
+            Assert.Contains("Subject: Second task", File.ReadAllText(nsf("Small(1).nsf")));
+        }
+
+        [Fact]
+        public void SentAndDraftsAreRenamedAndALongPathMovesUnderUpdatedFolder()
+        {
+            TORTEZA.NSFWriter.NSFWriter writer = createWriter("Box.nsf", Mode.Create);
+            string segment = new string('a', 60);
+            string longPath = "\\" + segment + "\\" + segment + "\\" + segment.Replace('a', 'b');
+
+            writer.AddFolder(folder("\\Sent"));
+            writer.AddFolder(folder("\\Drafts"));
+            writer.AddFolder(folder(longPath));
+
+            string database = File.ReadAllText(nsf("Box.nsf"));
+            Assert.Contains("Folder: Sent Mail", database);
+            Assert.Contains("Folder: Drafts Mail", database);
+            Assert.Contains("Folder: UpdatedFolder\\" + segment.Replace('a', 'b'), database);
+            ExportFileInfo renamed = Assert.Single(m_renamed);
+            Assert.Equal(longPath, renamed.OriginalFileName);
+            Assert.Equal("\\UpdatedFolder\\" + segment.Replace('a', 'b'), renamed.ChangedFileName);
+        }
+    }
+}
