@@ -19,6 +19,9 @@ namespace Tests
 
             new HighlightTokens().HighLightRichTextBox(ref box, "plain text", new HighlightTokens[0], false);
             Assert.Equal("plain text", box.Text);
+
+            new HighlightTokens().HighLightRichTextBox(ref box, "a+b", new[] { new HighlightTokens() }, false);
+            Assert.True(box.Visible);
         }
 
         [Fact]

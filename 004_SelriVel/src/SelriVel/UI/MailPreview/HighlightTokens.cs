@@ -159,6 +159,7 @@ namespace SelriVel.UI.MailPreview
             {
                 //Logged the message into a log file , for re tracing it out.
                 MessageClass.m_objLogFile.LogError(CLASS_NAME, "HighLightRichTextBox", objException);
+                p_objRichTextBox.Visible = true;
             }
         }
 
