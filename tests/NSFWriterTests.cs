@@ -99,12 +99,16 @@ namespace Tests
         }
 
         [Fact]
-        public void GroupWithoutDisplayNameFailsAndNullPathThrows()
+        public void GroupWithoutDisplayNameAndMailWithoutItsImporterFailAndNullPathThrows()
         {
             TORTEZA.NSFWriter.NSFWriter writer = createWriter("Box.nsf", Mode.Create);
+            Folder inbox = folder("\\Inbox");
+            Mail eml = new Mail { m_objIPMClassType = IPMClassType.IPM_Note, Subject = "Imported", m_strEMLFilePath = nsf("Imported.eml"), m_objMail_ID = new MailID { m_objFolderID = inbox.m_objFolderID } };
 
             Assert.False(writer.AddItem(folder("\\Contacts"), item(new DistListItem { m_objIPMClassType = IPMClassType.IPM_DistList, Subject = "Nameless", DLName = "Nameless" })));
-            Assert.Equal("Nameless", Assert.Single(m_failed).Subject);
+            Assert.False(writer.AddItem(inbox, item(eml)));
+            Assert.Equal(2, m_failed.Count);
+            Assert.Equal("Nameless", m_failed[0].Subject);
             Assert.Empty(m_succeeded);
 
             NSFWriterException error = Assert.Throws<NSFWriterException>(() => new NSFWriterFactoryClass().CreateInstance(new CreateWriterParams { p_strPath = null }));
@@ -130,6 +134,46 @@ namespace Tests
             Assert.Contains("Subject: First task", File.ReadAllText(nsf("Small.nsf")));
             Assert.DoesNotContain("Second task", File.ReadAllText(nsf("Small.nsf")));
             Assert.Contains("Subject: Second task", File.ReadAllText(nsf("Small(1).nsf")));
+        }
+
+        [Fact]
+        public void EachDatabaseOverflowsByItsOwnSize()
+        {
+            TORTEZA.NSFWriter.NSFWriter writer = createWriter("Big.nsf", Mode.Create, 1000);
+            string page = new string('x', 1000);
+
+            writer.AddItem(folder("\\Journal"), item(new JournalItem { m_objIPMClassType = IPMClassType.IPM_Journal, Subject = "Diary 1", Body = page }));
+            writer.AddItem(folder("\\Journal"), item(new JournalItem { m_objIPMClassType = IPMClassType.IPM_Journal, Subject = "Diary 2", Body = page }));
+            writer.AddItem(folder("\\Tasks"), item(task("Short")));
+            writer.AddItem(folder("\\Tasks"), item(new TaskItem { m_objIPMClassType = IPMClassType.IPM_Task, Subject = "Long", Body = page }));
+            writer.AddFolderItems(folder("\\Contacts"), new GenericMessageItem[]
+            {
+                new ContactItem { m_objIPMClassType = IPMClassType.IPM_Contact, Subject = "Ada", FirstName = "Ada" },
+                new ContactItem { m_objIPMClassType = IPMClassType.IPM_Contact, Subject = "Bob", FirstName = "Bob" }
+            });
+
+            Assert.Contains("Subject: Diary 1", File.ReadAllText(nsf("Big_Journal.nsf")));
+            Assert.Contains("Subject: Diary 2", File.ReadAllText(nsf("Big_Journal(1).nsf")));
+            Assert.Contains("Subject: Short", File.ReadAllText(nsf("Big.nsf")));
+            Assert.Contains("Subject: Long", File.ReadAllText(nsf("Big.nsf")));
+            Assert.Contains("FirstName: Bob", File.ReadAllText(nsf("Big_Names.nsf")));
+            Assert.False(File.Exists(nsf("Big_Names(1).nsf")));
+        }
+
+        [Fact]
+        public void PlainAppointmentDoesNotRepeatAndATaskHasOnlyTheDatesItWasGiven()
+        {
+            TORTEZA.NSFWriter.NSFWriter writer = createWriter("Box.nsf", Mode.Create);
+
+            writer.AddItem(folder("\\Calendar"), item(new AppointmentItem { m_objIPMClassType = IPMClassType.IPM_Appointment, Subject = "Lunch", Start = new DateTime(2026, 12, 14, 12, 0, 0), End = new DateTime(2026, 12, 14, 13, 0, 0) }));
+            writer.AddItem(folder("\\Tasks"), item(task("Someday")));
+            writer.AddItem(folder("\\Tasks"), item(new TaskItem { m_objIPMClassType = IPMClassType.IPM_Task, Subject = "Dated", DueDate = new DateTime(2026, 12, 18) }));
+
+            string database = File.ReadAllText(nsf("Box.nsf"));
+            Assert.Contains("Subject: Someday", database);
+            Assert.DoesNotContain("Repeats", database);
+            Assert.DoesNotContain("01/01/0001", database);
+            Assert.Contains("  DueDate: 12/18/2026 00:00:00", database);
         }
 
         [Fact]

@@ -499,7 +499,7 @@ namespace TORTEZA.NSFWriter
                 {
                     // A limit of 0 disables overflow.
                     if (m_Size != 0)
-                        isLarger = checkSize();
+                        isLarger = checkSize(m_DestionationPath);
                     if (isLarger)
                     {
                         // createNSF(true) replaces m_MailNotesDatabase with the new numbered file.
@@ -787,10 +787,11 @@ namespace TORTEZA.NSFWriter
             }
             catch (Exception ex)
             {
+                f_IsValid = false;
                 m_objLogFile.LogError("LN8_5Writer", "Add()", ex);
                 
                 // A full drive is detected only by this message text. It raises eDriveFullInfo,
-                // and the item is still reported using the f_IsValid set before the failure.
+                // and the item is reported as failed.
                 if (ex.Message.Contains("Insufficient disk space"))
                 {
                     if (eOnDriveFullInfo != null)
@@ -831,7 +832,7 @@ namespace TORTEZA.NSFWriter
                         if (m_LotusNotesSession != null)
                         {
                             if (m_Size != 0)
-                                isLarger = checkSize();
+                                isLarger = checkSize(m_DestionationPath);
                             // This runs even when isLarger is false, so an existing destination
                             // file is reopened and the COM writer is reinitialised on it.
                             v_db = createNSF(isLarger);
@@ -1058,7 +1059,7 @@ namespace TORTEZA.NSFWriter
                         if (m_Size != 0)
                         {
                             m_objLogFile.LogInformation("1");
-                            isLarger = checkSize();
+                            isLarger = checkSize(m_DestionationPath);
                         }
                         if (m_MailNotesDatabase != null)
                         {
@@ -1481,8 +1482,6 @@ namespace TORTEZA.NSFWriter
                         {
                             FileName = ServerName + "\\" + m_NSFFile + "_Journal(" + ++count + ").nsf";
                         }
-
-                        this.m_DestionationPath = FileName;
                     }
 
                     if (!File.Exists(FileName))
@@ -1538,10 +1537,8 @@ namespace TORTEZA.NSFWriter
 
             try
             {
-                // checkSize measures the mail destination file, so the names database rolls over
-                // when the mail file is full, not when it is full itself.
                 if (m_Size != 0)
-                    isLarger = checkSize();
+                    isLarger = checkSize(m_NamesNotesDatabase?.FilePath);
                 if (m_NamesNotesDatabase == null || isLarger)
                 {
                     m_NamesNotesDatabase = createNameNSF(isLarger);
@@ -1611,7 +1608,7 @@ namespace TORTEZA.NSFWriter
             try
             {
                 if (m_Size != 0)
-                    isLarger = checkSize();
+                    isLarger = checkSize(m_NamesNotesDatabase?.FilePath);
                 if (m_NamesNotesDatabase == null || isLarger)
                 {
                     m_NamesNotesDatabase = createNameNSF(isLarger);
@@ -1682,7 +1679,7 @@ namespace TORTEZA.NSFWriter
             try
             {
                 if (m_Size != 0)
-                    isLarger = checkSize();
+                    isLarger = checkSize(m_DestionationPath);
                 if (m_MailNotesDatabase == null || isLarger)
                 {
                     m_MailNotesDatabase = createNSF(isLarger);
@@ -1755,7 +1752,7 @@ namespace TORTEZA.NSFWriter
             try
             {
                 if (m_Size != 0)
-                    isLarger = checkSize();
+                    isLarger = checkSize(m_DestionationPath);
                 if (m_MailNotesDatabase == null || isLarger)
                 {
                     m_MailNotesDatabase = createNSF(isLarger);
@@ -1825,7 +1822,7 @@ namespace TORTEZA.NSFWriter
             try
             {
                 if (m_Size != 0)
-                    isLarger = checkSize();
+                    isLarger = checkSize(m_JornalNotesDatabase?.FilePath);
                 if (m_JornalNotesDatabase == null || isLarger)
                 {
                     m_JornalNotesDatabase = createJournalNSF(isLarger);
@@ -1896,7 +1893,7 @@ namespace TORTEZA.NSFWriter
             try
             {
                 if (m_Size != 0)
-                    isLarger = checkSize();
+                    isLarger = checkSize(m_DestionationPath);
                 if (m_MailNotesDatabase == null || isLarger)
                 {
                     m_MailNotesDatabase = createNSF(isLarger);
@@ -1944,23 +1941,24 @@ namespace TORTEZA.NSFWriter
             }
             catch (Exception ex)
             {
+                v_bresult = false;
                 m_objLogFile.LogError("LN8_5Writer", strMethodName, ex);
             }
             return v_bresult;
         }
 
         /// <summary>
-        /// To check the size of mailing database.
+        /// To check the size of a database file.
         /// </summary>
 
-        private bool checkSize()
+        private bool checkSize(string p_strFilePath)
         {
             try
             {
                 long v_fileSize = 0;
-                if (File.Exists(this.m_DestionationPath))
+                if (File.Exists(p_strFilePath))
                 {
-                    FileInfo v_objFileInfo = new FileInfo(this.m_DestionationPath);
+                    FileInfo v_objFileInfo = new FileInfo(p_strFilePath);
                     v_fileSize = v_objFileInfo.Length;
                     // The size limit is inclusive: a file whose length equals m_Size already
                     // counts as full. A missing file is never full. Callers skip this check when
@@ -2177,12 +2175,12 @@ namespace TORTEZA.NSFWriter
                     doc_Body = TaskDoc.CreateRichTextItem(CommonItemLiterals.Body);
                     doc_Body.AppendText(obj_Task.Body);
                     TaskDoc = assigningPropertiesToMail(TaskDoc, CommonItemLiterals.Form, "Task");
-                    if (obj_Task.StartDate != System.DateTime.Now)
+                    if (obj_Task.StartDate != System.DateTime.MinValue)
                     {
                         TaskDoc.AppendItemValue(CommonItemLiterals.STARTDATE, obj_Task.StartDate);
 
                     }
-                    if (obj_Task.DueDate != System.DateTime.Now)
+                    if (obj_Task.DueDate != System.DateTime.MinValue)
                     {
                         TaskDoc.AppendItemValue(CommonTaskLiterals.DueDate, obj_Task.DueDate);
 
@@ -2966,9 +2964,9 @@ namespace TORTEZA.NSFWriter
                         }
                         try
                         {
-                            // The field is assigned before Initialize, so if Initialize throws the
-                            // session stays non-null but uninitialised, and only DLL registration
-                            // is attempted.
+                            // The field is assigned before Initialize; if Initialize throws, the
+                            // error is logged, the field is cleared so the next load tries again,
+                            // and DLL registration is attempted.
                             m_LotusNotesSession = (NotesSession)Activator.CreateInstance(v_objTypeNotesSessionClass);
                             m_LotusNotesSession.Initialize(v_location);
                             v_strMailTemplate = CommonMessageLiterals.MailTemplate;
@@ -2979,6 +2977,8 @@ namespace TORTEZA.NSFWriter
                         }
                         catch (Exception exInit)
                         {
+                            m_objLogFile.LogError("LN8_5Writer", "loadDominoAssembly", exInit);
+                            m_LotusNotesSession = null;
                             registerDll();
                         }
                     }
@@ -3105,11 +3105,11 @@ namespace TORTEZA.NSFWriter
             try
             {
                 TORTEZA.SysMessagingItems.Recurrence toSetRecur = p_objCal.RecurrenceObject;
-                CalDoc.AppendItemValue(CommonCalLiterals.Repeats, "1");
-                CalDoc.AppendItemValue(CommonCalLiterals.OrgRepeats, "1");
 
                 if (toSetRecur != null)
                 {
+                    CalDoc.AppendItemValue(CommonCalLiterals.Repeats, "1");
+                    CalDoc.AppendItemValue(CommonCalLiterals.OrgRepeats, "1");
                     switch (toSetRecur.RecurrencePattern)
                     {
                         case TORTEZA.SysMessagingItems.RecType.Daily:
@@ -3167,7 +3167,6 @@ namespace TORTEZA.NSFWriter
                                 CalDoc.AppendItemValue(CommonCalLiterals.RepeatForUnit, toSetRecur.MonthlyRecurrence.RepeatforUnit);
                             }
                             CalDoc.AppendItemValue(CommonCalLiterals.RepeatFor, toSetRecur.MonthlyRecurrence.Occurrence);
-                            CalDoc.AppendItemValue(CommonCalLiterals.RepeatForUnit, toSetRecur.MonthlyRecurrence.RepeatforUnit);
                             CalDoc.AppendItemValue(CommonCalLiterals.RepeatInterval, toSetRecur.MonthlyRecurrence.Interval);
                             if (toSetRecur.MonthlyRecurrence.NoEndDate == true)
                             { CalDoc.AppendItemValue(CommonCalLiterals.RepeatHow, CommonCalLiterals.RepeatHow_U); }
@@ -3176,7 +3175,6 @@ namespace TORTEZA.NSFWriter
                             break;
                         case TORTEZA.SysMessagingItems.RecType.Yearly:
                             CalDoc.AppendItemValue(CommonCalLiterals.RepeatFor, toSetRecur.YearlyRecurrence.Occurrence);
-                            CalDoc.AppendItemValue(CommonCalLiterals.RepeatForUnit, toSetRecur.YearlyRecurrence.RepeatforUnit);
                             CalDoc.AppendItemValue(CommonCalLiterals.RepeatUnit, "YD");
                             CalDoc.AppendItemValue(CommonCalLiterals.RepeatInterval, toSetRecur.YearlyRecurrence.Interval);
                             if (toSetRecur.YearlyRecurrence.NoEndDate == true)

@@ -66,6 +66,11 @@ namespace Domino
             m_path = path;
         }
 
+        public string FilePath
+        {
+            get { return m_path; }
+        }
+
         public string Title
         {
             get { return m_title; }
