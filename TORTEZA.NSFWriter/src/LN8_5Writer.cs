@@ -30,128 +30,15 @@ namespace TORTEZA.NSFWriter
     /// </summary>
     internal class LN8_5Writer : NSFWriter
     {
-         private  ExportSuccess eOnExportSuccess;
-        public  event ExportSuccess OnExportSuccess1
-        {
-            add
-            {
-                ExportSuccess exportSuccess;
-                 ExportSuccess combination2 = this.eOnExportSuccess;
-                do
-                {
-                    exportSuccess = combination2;
-                    ExportSuccess exportSuccess1 = (ExportSuccess)Delegate.Combine(exportSuccess, value);
-                    // Lock-free add. The delegate is combined and then swapped in only if the
-                    // field still holds the value read. If another thread changed it in between,
-                    // the loop retries with the new value, so no handler is lost.
-                    combination2 = Interlocked.CompareExchange<ExportSuccess>(ref this.eOnExportSuccess, exportSuccess1, exportSuccess);
-                }
-                while ((object)combination2 != (object)exportSuccess);
-            }
-            remove
-            {
-                ExportSuccess exportSuccess;
-                ExportSuccess combination2 = this.eOnExportSuccess;
-                do
-                {
-                    exportSuccess = combination2;
-                    // Lock-free remove, with the same compare-and-retry pattern as add. Removing a
-                    // handler that is not present leaves the list unchanged.
-                    ExportSuccess exportSuccess1 = (ExportSuccess)Delegate.Remove(exportSuccess, value);
-                    combination2 = Interlocked.CompareExchange<ExportSuccess>(ref this.eOnExportSuccess, exportSuccess1, exportSuccess);
-                }
-                while ((object)combination2 != (object)exportSuccess);
-            }
-        }
+        public event ExportSuccess OnExportSuccess1;
 
-         private  ExportFailure eOnExportFailure;
-        public  event ExportFailure OnExportFailure
-        {
-            add
-            {
-                ExportFailure exportFailure;
-                ExportFailure combination3 = this.eOnExportFailure;
-                do
-                {
-                    exportFailure = combination3;
-                    ExportFailure exportFailure1 = (ExportFailure)Delegate.Combine(exportFailure, value);
-                    combination3 = Interlocked.CompareExchange<ExportFailure>(ref this.eOnExportFailure, exportFailure1, exportFailure);
-                }
-                while ((object)combination3 != (object)exportFailure);
-            }
-            remove
-            {
-                ExportFailure exportFailure;
-                ExportFailure combination3 = this.eOnExportFailure;
-                do
-                {
-                    exportFailure = combination3;
-                    ExportFailure exportFailure1 = (ExportFailure)Delegate.Remove(exportFailure, value);
-                    combination3 = Interlocked.CompareExchange<ExportFailure>(ref this.eOnExportFailure, exportFailure1, exportFailure);
-                }
-                while ((object)combination3 != (object)exportFailure);
-            }
-        }
+        public event ExportFailure OnExportFailure;
 
         public delegate void ExportDriveFullInfo();
-        private  LN8_5Writer.ExportDriveFullInfo eOnDriveFullInfo;
-        public  event LN8_5Writer.ExportDriveFullInfo eDriveFullInfo
-        {
-            add
-            {
-                 LN8_5Writer.ExportDriveFullInfo exportDriveFullInfo;
-                 LN8_5Writer.ExportDriveFullInfo combination3 = this.eOnDriveFullInfo;
-                do
-                {
-                    exportDriveFullInfo = combination3;
-                     LN8_5Writer.ExportDriveFullInfo exportDriveFullInfo1 = (LN8_5Writer.ExportDriveFullInfo)Delegate.Combine(exportDriveFullInfo, value);
-                    combination3 = Interlocked.CompareExchange<LN8_5Writer.ExportDriveFullInfo>(ref this.eOnDriveFullInfo, exportDriveFullInfo1, exportDriveFullInfo);
-                }
-                while ((object)combination3 != (object)exportDriveFullInfo);
-            }
-            remove
-            {
-                 LN8_5Writer.ExportDriveFullInfo exportDriveFullInfo;
-                 LN8_5Writer.ExportDriveFullInfo combination3 = this.eOnDriveFullInfo;
-                do
-                {
-                    exportDriveFullInfo = combination3;
-                     LN8_5Writer.ExportDriveFullInfo exportDriveFullInfo1 = (LN8_5Writer.ExportDriveFullInfo)Delegate.Remove(exportDriveFullInfo, value);
-                    combination3 = Interlocked.CompareExchange<LN8_5Writer.ExportDriveFullInfo>(ref this.eOnDriveFullInfo, exportDriveFullInfo1, exportDriveFullInfo);
-                }
-                while ((object)combination3 != (object)exportDriveFullInfo);
-            }
-        }
+        public event ExportDriveFullInfo eDriveFullInfo;
         #region Members
 
-        private ExportFileNameChanged eOnExportFileNameChanged;
-        public event ExportFileNameChanged onExportFileNameChanged
-        {
-            add
-            {
-                ExportFileNameChanged eExportfileNameChanged;
-                ExportFileNameChanged eCombinedHandler = this.eOnExportFileNameChanged;
-                do
-                {
-                    eExportfileNameChanged = eCombinedHandler;
-                    ExportFileNameChanged eExportFileNameChanged = (ExportFileNameChanged)Delegate.Combine(eExportfileNameChanged, value);
-                    eCombinedHandler = Interlocked.CompareExchange<ExportFileNameChanged>(ref this.eOnExportFileNameChanged, eExportFileNameChanged, eExportfileNameChanged);
-                }
-                while ((object)eCombinedHandler != (object)eExportfileNameChanged);
-            }
-            remove
-            {
-                ExportFileNameChanged eExportfileNameChanged;
-                ExportFileNameChanged eCombinedHandler = this.eOnExportFileNameChanged;
-                do
-                {
-                    eExportfileNameChanged = eCombinedHandler;
-                    ExportFileNameChanged eExportFileNameChanged = (ExportFileNameChanged)Delegate.Remove(eExportfileNameChanged, value);
-                    eCombinedHandler = Interlocked.CompareExchange<ExportFileNameChanged>(ref this.eOnExportFileNameChanged, eExportFileNameChanged, eExportfileNameChanged);
-                }
-                while ((object)eCombinedHandler != (object)eExportfileNameChanged);
-            }
-        }
+        public event ExportFileNameChanged onExportFileNameChanged;
 
         public static Logger.ExceptionLogger m_objLogFile = new Logger.ExceptionLogger("LN8_5Writer");
 
@@ -551,9 +438,9 @@ namespace TORTEZA.NSFWriter
                                         ExportFileInfo objExFileInfo = new ExportFileInfo();
                                         objExFileInfo.OriginalFileName = trimmedPath;
                                         objExFileInfo.ChangedFileName = strFolder;
-                                        if (eOnExportFileNameChanged != null)
+                                        if (onExportFileNameChanged != null)
                                         {
-                                            eOnExportFileNameChanged(objExFileInfo);
+                                            onExportFileNameChanged(objExFileInfo);
                                         }
 
                                     }
@@ -794,8 +681,8 @@ namespace TORTEZA.NSFWriter
                 // and the item is reported as failed.
                 if (ex.Message.Contains("Insufficient disk space"))
                 {
-                    if (eOnDriveFullInfo != null)
-                        eOnDriveFullInfo();
+                    if (eDriveFullInfo != null)
+                        eDriveFullInfo();
                 }
             }
             p_objMail = null;
@@ -871,9 +758,9 @@ namespace TORTEZA.NSFWriter
                                         ExportFileInfo objExFileInfo = new ExportFileInfo();
                                         objExFileInfo.OriginalFileName = strFolder;
                                         objExFileInfo.ChangedFileName = Newstr;
-                                        if (eOnExportFileNameChanged != null)
+                                        if (onExportFileNameChanged != null)
                                         {
-                                            eOnExportFileNameChanged(objExFileInfo);
+                                            onExportFileNameChanged(objExFileInfo);
                                         }
 
                                     }
@@ -1261,8 +1148,8 @@ namespace TORTEZA.NSFWriter
                  m_objLogFile.LogError("LN8_5Writer", "createNSF", ex);
                  if (ex.Message.Contains("Insufficient disk space"))
                  {
-                     if (eOnDriveFullInfo != null)
-                         eOnDriveFullInfo();
+                     if (eDriveFullInfo != null)
+                         eDriveFullInfo();
                  }
             }
             return v_objMailTemplate;
@@ -1370,8 +1257,8 @@ namespace TORTEZA.NSFWriter
                 m_objLogFile.LogError("LN8_5Writer", strmethodName, ex);
                 if (ex.Message.Contains("Insufficient disk space"))
                 {
-                    if (eOnDriveFullInfo != null)
-                        eOnDriveFullInfo();
+                    if (eDriveFullInfo != null)
+                        eDriveFullInfo();
                 }
             }
             return v_objMailTemplate;
