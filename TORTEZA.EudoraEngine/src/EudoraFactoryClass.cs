@@ -25,23 +25,17 @@ namespace TORTEZA.EudoraEngine
         /// <param name="p_strFileType">The type of source to be analyzed.</param>
         public override IReader CreateInstance(string p_strSourcePath, String p_strDestFolderPath, String p_strFileType, string p_strkey)
         {
-            IReader cInstanceReader;
-            cInstanceReader = (IReader)(new EudoraMailAnalyser(p_strSourcePath, p_strDestFolderPath,p_strkey));
-            return cInstanceReader;
+            return new EudoraMailAnalyser(p_strSourcePath, p_strDestFolderPath,p_strkey);
         }
 
         public override IReader CreateInstance(string p_strSourcePath, String p_strDestFolderPath, string p_strkey)
         {
-            IReader cInstanceReader;
-            cInstanceReader = (IReader)(new EudoraMailAnalyser(p_strSourcePath, p_strDestFolderPath,p_strkey));
-            return cInstanceReader;
+            return new EudoraMailAnalyser(p_strSourcePath, p_strDestFolderPath,p_strkey);
         }
 
         public override IReader CreateInstance(DeSerialiseParams p_objDeSerialiseParams, string p_strkey)
         {
-            IReader cInstanceReader;
-            cInstanceReader = (IReader)(new EudoraMailAnalyser(p_objDeSerialiseParams, p_strkey));
-            return cInstanceReader;
+            return new EudoraMailAnalyser(p_objDeSerialiseParams, p_strkey);
         }
 
         public override IReader2 CreateInstance(CreateParam p_objCreateInstanceParams,string p_strkey)
@@ -53,7 +47,7 @@ namespace TORTEZA.EudoraEngine
                 // Both paths must be non-empty, otherwise null is returned and the caller must
                 // handle the missing reader.
                 if (!String.IsNullOrEmpty(p_objCreateInstanceParams.m_strDestinationPath) && !String.IsNullOrEmpty(p_objCreateInstanceParams.m_strSourcePath))
-                    return (IReader2)(new EudoraMailAnalyser(p_objCreateInstanceParams.m_strSourcePath, p_objCreateInstanceParams.m_strDestinationPath,p_strkey));
+                    return new EudoraMailAnalyser(p_objCreateInstanceParams.m_strSourcePath, p_objCreateInstanceParams.m_strDestinationPath,p_strkey);
                 return null;
             }
             else
@@ -66,7 +60,7 @@ namespace TORTEZA.EudoraEngine
                 objDeSerialiseParams.m_strDestinationPath = p_objCreateInstanceParams.m_strDestinationPath;
                 // The file type is passed only on the session-file path.
                 objDeSerialiseParams.m_strType = p_objCreateInstanceParams.m_strFileType;
-                return (IReader2)(new EudoraMailAnalyser(objDeSerialiseParams, p_strkey));
+                return new EudoraMailAnalyser(objDeSerialiseParams, p_strkey);
             }
         }
     }
