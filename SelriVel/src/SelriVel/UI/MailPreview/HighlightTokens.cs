@@ -104,11 +104,9 @@ namespace SelriVel.UI.MailPreview
                     // selection list.
                     for (int iIndex = 0; iIndex < tokens.Length; iIndex++)
                     {
-                        string strVal = tokens[iIndex].value;
-
                         // Only surrounding double quotes are removed, so a quoted phrase is
                         // matched as plain text.
-                        string value = strVal.Trim('"').ToString();
+                        string value = tokens[iIndex].value.Trim('"');
 
                         // The test is case-insensitive, but the term passed to Highlight keeps its
                         // own case.
