@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace ICSWriter
 {
@@ -14,23 +13,19 @@ namespace ICSWriter
 
 		public string WriterMessage
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return f_Message; }
 		}
 
 		public int ErrorCode
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return f_ErrorCode; }
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal ICSWriterException(string p_Message)
 		{
 			this.f_Message = p_Message;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal ICSWriterException(ICSErrorCode p_objErrorCode)
 		{
 			// An ICSErrorCode value not listed leaves the message null and the code 0.
