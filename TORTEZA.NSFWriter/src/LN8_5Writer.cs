@@ -1043,7 +1043,7 @@ namespace TORTEZA.NSFWriter
         /// <returns></returns>
         private Domino.NotesDatabase createNSF(bool p_IsLarger)
         {
-            Domino.NotesDatabase v_objNotesDocument = null;
+            Domino.NotesDatabase v_objNotesDatabase = null;
             Domino.NotesDatabase v_objMailTemplate = null;
             String v_strMailTemplate = null;
 
@@ -1082,9 +1082,9 @@ namespace TORTEZA.NSFWriter
                         // copy gets the shared title and size settings.
                         v_strMailTemplate = m_LotusNotesSession.GetEnvironmentString(CommonMessageLiterals.MailTemplate, true);
                         v_objMailTemplate = m_LotusNotesSession.GetDatabase("", v_strMailTemplate.Trim(), false);
-                        v_objNotesDocument = v_objMailTemplate.CreateCopy("", m_DestionationPath, CommonMessageLiterals.Size);
-                        v_objNotesDocument.Title = CommonMessageLiterals.NSFTittle;
-                        v_objMailTemplate = v_objNotesDocument;
+                        v_objNotesDatabase = v_objMailTemplate.CreateCopy("", m_DestionationPath, CommonMessageLiterals.Size);
+                        v_objNotesDatabase.Title = CommonMessageLiterals.NSFTittle;
+                        v_objMailTemplate = v_objNotesDatabase;
                         m_MailNotesDatabase = v_objMailTemplate;
                         if (m_LNWriter!=null)
                         m_LNWriter.DataBaseClose();
@@ -1116,9 +1116,9 @@ namespace TORTEZA.NSFWriter
                             
                             v_strMailTemplate = m_LotusNotesSession.GetEnvironmentString(CommonMessageLiterals.MailTemplate, true);
                             v_objMailTemplate = m_LotusNotesSession.GetDatabase("", v_strMailTemplate.Trim(), false);
-                            v_objNotesDocument = v_objMailTemplate.CreateCopy("", m_DestionationPath, CommonMessageLiterals.Size);
-                            v_objNotesDocument.Title = CommonMessageLiterals.NSFTittle;
-                            v_objMailTemplate = v_objNotesDocument;
+                            v_objNotesDatabase = v_objMailTemplate.CreateCopy("", m_DestionationPath, CommonMessageLiterals.Size);
+                            v_objNotesDatabase.Title = CommonMessageLiterals.NSFTittle;
+                            v_objMailTemplate = v_objNotesDatabase;
                             m_MailNotesDatabase = v_objMailTemplate;
                             if (m_LNWriter != null)
                                 m_LNWriter.DataBaseClose();
@@ -1163,7 +1163,7 @@ namespace TORTEZA.NSFWriter
         private Domino.NotesDatabase createNSF(bool p_IsLarger, Mode p_NSFFileMode)
         {
             string strmethodName = "createNSF";
-            Domino.NotesDatabase v_objNotesDocument = null;
+            Domino.NotesDatabase v_objNotesDatabase = null;
             Domino.NotesDatabase v_objMailTemplate = null;
             String v_strMailTemplate = null;
 
@@ -1212,9 +1212,9 @@ namespace TORTEZA.NSFWriter
 
                         v_strMailTemplate = m_LotusNotesSession.GetEnvironmentString(CommonMessageLiterals.MailTemplate, true);
                         v_objMailTemplate = m_LotusNotesSession.GetDatabase("", v_strMailTemplate.Trim(), false);
-                        v_objNotesDocument = v_objMailTemplate.CreateCopy("", m_DestionationPath, CommonMessageLiterals.Size);
-                        v_objNotesDocument.Title = CommonMessageLiterals.NSFTittle;
-                        v_objMailTemplate = v_objNotesDocument;
+                        v_objNotesDatabase = v_objMailTemplate.CreateCopy("", m_DestionationPath, CommonMessageLiterals.Size);
+                        v_objNotesDatabase.Title = CommonMessageLiterals.NSFTittle;
+                        v_objMailTemplate = v_objNotesDatabase;
                         if (m_LNWriter != null)
                             m_LNWriter.DataBaseClose();
                         m_LNWriter = (PrinoVexLNWriterLib.LotusNotesWriter)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("42589309-28AE-42AC-8737-AE0492925000")));
@@ -1234,9 +1234,9 @@ namespace TORTEZA.NSFWriter
                         {
                             v_strMailTemplate = m_LotusNotesSession.GetEnvironmentString(CommonMessageLiterals.MailTemplate, true);
                             v_objMailTemplate = m_LotusNotesSession.GetDatabase("", v_strMailTemplate.Trim(), false);
-                            v_objNotesDocument = v_objMailTemplate.CreateCopy("", m_DestionationPath, CommonMessageLiterals.Size);
-                            v_objNotesDocument.Title = CommonMessageLiterals.NSFTittle;
-                            v_objMailTemplate = v_objNotesDocument;
+                            v_objNotesDatabase = v_objMailTemplate.CreateCopy("", m_DestionationPath, CommonMessageLiterals.Size);
+                            v_objNotesDatabase.Title = CommonMessageLiterals.NSFTittle;
+                            v_objMailTemplate = v_objNotesDatabase;
                             if (m_LNWriter != null)
                                 m_LNWriter.DataBaseClose();
                             m_LNWriter = (PrinoVexLNWriterLib.LotusNotesWriter)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("42589309-28AE-42AC-8737-AE0492925000")));
@@ -1270,18 +1270,18 @@ namespace TORTEZA.NSFWriter
         /// <returns></returns>
         private Domino.NotesDatabase createNameNSF(bool p_IsLarger)
         {
-            Domino.NotesDatabase v_objNotesDocument = null;
+            Domino.NotesDatabase v_objNotesDatabase = null;
             Domino.NotesDatabase v_DominoObj = null;
             String v_strMailTemplate = null;
             String v_strNamesTemplate = null;
-            string ServerName = null;
-            string nsFile = null;
+            string FileName = null;
+            string DirectoryName = null;
 
             try
             {
-                ServerName = m_DestionationPath;
-                nsFile = Path.GetDirectoryName(this.m_DestionationPath);
-                ServerName = nsFile + "\\" + m_NSFFile + "_Names.nsf";
+                FileName = m_DestionationPath;
+                DirectoryName = Path.GetDirectoryName(this.m_DestionationPath);
+                FileName = DirectoryName + "\\" + m_NSFFile + "_Names.nsf";
 
                 if (m_LotusNotesSession != null)
                 {
@@ -1290,27 +1290,27 @@ namespace TORTEZA.NSFWriter
                         int count = 0;
                         m_NamesNotesDatabase = null;
 
-                        while (File.Exists(ServerName))
+                        while (File.Exists(FileName))
                         {
-                            ServerName = nsFile + "\\" + m_NSFFile + "_Names(" + ++count + ").nsf";
+                            FileName = DirectoryName + "\\" + m_NSFFile + "_Names(" + ++count + ").nsf";
                         }
 
 
                     }
 
-                    if (!File.Exists(ServerName))
+                    if (!File.Exists(FileName))
                     {
                         v_strMailTemplate = m_LotusNotesSession.GetEnvironmentString(CommonMessageLiterals.MailTemplate,true);
                         v_strNamesTemplate = "pernames.ntf";
                         v_DominoObj = m_LotusNotesSession.GetDatabase("", v_strNamesTemplate, false);
-                        v_objNotesDocument = v_DominoObj.CreateCopy("", ServerName, CommonMessageLiterals.Size);
-                        v_objNotesDocument.Title = CommonMessageLiterals.NSFNamesTittle;
-                        v_DominoObj = v_objNotesDocument;
+                        v_objNotesDatabase = v_DominoObj.CreateCopy("", FileName, CommonMessageLiterals.Size);
+                        v_objNotesDatabase.Title = CommonMessageLiterals.NSFNamesTittle;
+                        v_DominoObj = v_objNotesDatabase;
 
                     }
                     else
                     {
-                        v_DominoObj = m_LotusNotesSession.GetDatabase("", ServerName, false);
+                        v_DominoObj = m_LotusNotesSession.GetDatabase("", FileName, false);
 
                     }
 
@@ -1343,17 +1343,17 @@ namespace TORTEZA.NSFWriter
         private Domino.NotesDatabase createJournalNSF(bool p_IsLarger)
         {
             Domino.NotesDatabase v_objMailTemplate = null;
-            Domino.NotesDatabase v_objNotesDocument = null;            
+            Domino.NotesDatabase v_objNotesDatabase = null;            
             String v_strMailTemplate = null;
             string v_strJournalTemplate = "";
             string FileName = null;
-            string ServerName = null;
+            string DirectoryName = null;
 
             try
             {
                 FileName = m_DestionationPath;
-                ServerName = Path.GetDirectoryName(this.m_DestionationPath);
-                FileName = ServerName + "\\" + m_NSFFile + "_Journal.nsf";
+                DirectoryName = Path.GetDirectoryName(this.m_DestionationPath);
+                FileName = DirectoryName + "\\" + m_NSFFile + "_Journal.nsf";
 
 
                 if (m_LotusNotesSession != null)
@@ -1363,11 +1363,11 @@ namespace TORTEZA.NSFWriter
                         int count = 0;
 
                         FileName = this.m_DestionationPath;
-                        ServerName = Path.GetDirectoryName(this.m_DestionationPath);
+                        DirectoryName = Path.GetDirectoryName(this.m_DestionationPath);
 
                         while (File.Exists(FileName))
                         {
-                            FileName = ServerName + "\\" + m_NSFFile + "_Journal(" + ++count + ").nsf";
+                            FileName = DirectoryName + "\\" + m_NSFFile + "_Journal(" + ++count + ").nsf";
                         }
                     }
 
@@ -1376,9 +1376,9 @@ namespace TORTEZA.NSFWriter
                         v_strJournalTemplate = "notebook8.ntf";
                         v_strMailTemplate = m_LotusNotesSession.GetEnvironmentString(CommonMessageLiterals.JournalTemplate,true);
                         v_objMailTemplate = m_LotusNotesSession.GetDatabase("",v_strJournalTemplate, false);
-                        v_objNotesDocument = v_objMailTemplate.CreateCopy("", FileName, CommonMessageLiterals.Size);
-                        v_objNotesDocument.Title = CommonMessageLiterals.NSFJournalTittle;
-                        v_objMailTemplate = v_objNotesDocument;
+                        v_objNotesDatabase = v_objMailTemplate.CreateCopy("", FileName, CommonMessageLiterals.Size);
+                        v_objNotesDatabase.Title = CommonMessageLiterals.NSFJournalTittle;
+                        v_objMailTemplate = v_objNotesDatabase;
 
                     }
                     else
@@ -2672,43 +2672,43 @@ namespace TORTEZA.NSFWriter
             try
             {
                 string sourceFilePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), dllName);
-                object DestinationFilePath12 = Registry.GetValue(@"HKEY_LOCAL_MACHINE\Software\Lotus\Notes\", "Path", null);
-                string destinationFilePath = Path.Combine(DestinationFilePath12.ToString(), "PrinoVexLNWriter.dll");
+                object lotusNotesPath = Registry.GetValue(@"HKEY_LOCAL_MACHINE\Software\Lotus\Notes\", "Path", null);
+                string destinationFilePath = Path.Combine(lotusNotesPath.ToString(), "PrinoVexLNWriter.dll");
                 if (File.Exists(sourceFilePath))
                     File.Copy(sourceFilePath, destinationFilePath, true);
 
 
                 sourceFilePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "lcppn.dll");
-                destinationFilePath = Path.Combine(DestinationFilePath12.ToString(), "lcppn.dll");
+                destinationFilePath = Path.Combine(lotusNotesPath.ToString(), "lcppn.dll");
                 if (File.Exists(sourceFilePath))
                     File.Copy(sourceFilePath, destinationFilePath, true);
 
                 sourceFilePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "ChilkatRelDll.lib");
-                destinationFilePath = Path.Combine(DestinationFilePath12.ToString(), "ChilkatRelDll.lib");
+                destinationFilePath = Path.Combine(lotusNotesPath.ToString(), "ChilkatRelDll.lib");
                 if (File.Exists(sourceFilePath))
                     File.Copy(sourceFilePath, destinationFilePath, true);
 
                 sourceFilePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "CkBaseRelDll.lib");
-                destinationFilePath = Path.Combine(DestinationFilePath12.ToString(), "CkBaseRelDll.lib");
+                destinationFilePath = Path.Combine(lotusNotesPath.ToString(), "CkBaseRelDll.lib");
                 if (File.Exists(sourceFilePath))
                     File.Copy(sourceFilePath, destinationFilePath, true);
 
                 sourceFilePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "lcppn80.dll");
-                destinationFilePath = Path.Combine(DestinationFilePath12.ToString(), "lcppn80.dll");
+                destinationFilePath = Path.Combine(lotusNotesPath.ToString(), "lcppn80.dll");
                 if (File.Exists(sourceFilePath))
                     File.Copy(sourceFilePath, destinationFilePath, true);
 
-                destinationFilePath = Path.Combine(DestinationFilePath12.ToString(), "PrinoVexLNWriter.dll");
+                destinationFilePath = Path.Combine(lotusNotesPath.ToString(), "PrinoVexLNWriter.dll");
                 var args = "/s " + "\"" + destinationFilePath + "\"";
-                Process getCommodities1 = new Process();
-                getCommodities1.StartInfo.FileName = "regsvr32.exe";
-                getCommodities1.StartInfo.Arguments = args;
-                getCommodities1.StartInfo.UseShellExecute = false;
-                getCommodities1.StartInfo.CreateNoWindow = true;
-                getCommodities1.StartInfo.RedirectStandardOutput = true;
-                getCommodities1.Start();
-                getCommodities1.WaitForExit();
-                getCommodities1.Close();
+                Process regSvr = new Process();
+                regSvr.StartInfo.FileName = "regsvr32.exe";
+                regSvr.StartInfo.Arguments = args;
+                regSvr.StartInfo.UseShellExecute = false;
+                regSvr.StartInfo.CreateNoWindow = true;
+                regSvr.StartInfo.RedirectStandardOutput = true;
+                regSvr.Start();
+                regSvr.WaitForExit();
+                regSvr.Close();
                 return true;
             }
             catch (Exception ex)
