@@ -2098,7 +2098,7 @@ namespace TORTEZA.NSFWriter
                     {
                         if (obj_Task.Attachments.Count > 0)
                         {
-                            richTextItem_attch = TaskDoc.CreateRichTextItem("Attachment");
+                            richTextItem_attch = TaskDoc.CreateRichTextItem(CommonItemLiterals.Attachment);
                             for (int i = 0; i < obj_Task.Attachments.Count; i++)
                             {
                                 try
@@ -2120,7 +2120,7 @@ namespace TORTEZA.NSFWriter
                                     {
                                         m_objLogFile.LogError("LN8_5Writer", "assigningPropertiesToTaskDoc", "Exception in write bytes", exWriteAllBytes);
                                     }
-                                    eo_attch = richTextItem_attch.EmbedObject(Domino.EMBED_TYPE.EMBED_ATTACHMENT, "", str, "Attachment");
+                                    eo_attch = richTextItem_attch.EmbedObject(Domino.EMBED_TYPE.EMBED_ATTACHMENT, "", str, CommonItemLiterals.Attachment);
                                     if (File.Exists(str))
                                         File.Delete(str);
 
