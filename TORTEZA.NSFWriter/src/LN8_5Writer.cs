@@ -9,7 +9,6 @@ using TORTEZA.Logger;
 using Domino;
 using TORTEZA.Constants;
 using System.ComponentModel;
-using System.Threading;
 using TORTEZA.MailExaminerCommon;
 using TORTEZA.MessagingHelper;
 using System.Diagnostics;
